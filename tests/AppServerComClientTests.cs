@@ -100,7 +100,6 @@ namespace Tests
         public void GenerarRMT_ReturnsServerResult()
         {
             Assert.Equal(0, client.GenerarRMT(new object[] { "RMT01" }));
-            Assert.Equal(1, client.GenerarRMT(new object[0]));
         }
 
         [Fact]

@@ -45,6 +45,14 @@ namespace AppServerStub
             Console.WriteLine(operation + "(" + string.Join(", ", inputs.Select(i => i is object[] ? "{" + string.Join(", ", (object[])i) + "}" : i)) + ")");
         }
 
+        /// <summary>
+        /// True when the first item of a call's input is missing or empty.
+        /// </summary>
+        private static bool IsEmpty(object[] pDataIN)
+        {
+            return pDataIN == null || pDataIN.Length == 0 || string.IsNullOrEmpty(pDataIN[0] as string);
+        }
+
         public object AS_ApplyUpdates(string ProviderName, object Delta, int MaxErrors, out int ErrorCount, ref object OwnerData)
         {
             Log("AS_ApplyUpdates", ProviderName, Delta, MaxErrors, OwnerData);
@@ -109,7 +117,7 @@ namespace AppServerStub
         public int ProgramLogin(object[] pDataIN, out object[] pDataOUT, out string pStError)
         {
             Log("ProgramLogin", (object)pDataIN);
-            if (pDataIN == null || pDataIN.Length == 0 || string.IsNullOrEmpty(pDataIN[0] as string))
+            if (IsEmpty(pDataIN))
             {
                 pDataOUT = new object[0];
                 pStError = "The user is missing";
@@ -164,7 +172,7 @@ namespace AppServerStub
         public int EjecutarSQL(object[] pDataIN, out object[] pDataOUT, out string pStError)
         {
             Log("EjecutarSQL", (object)pDataIN);
-            if (pDataIN == null || pDataIN.Length == 0 || string.IsNullOrEmpty(pDataIN[0] as string))
+            if (IsEmpty(pDataIN))
             {
                 pDataOUT = new object[0];
                 pStError = "The statement is empty";
