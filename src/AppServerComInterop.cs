@@ -127,8 +127,8 @@ namespace AppServerComInterop
             Set_Appserver(g_valueA, g_valueB);
             // Reconnection replays the last ProgramLogin input stored in g_data_in against the new
             // channel. Only a result of exactly 1 raises here. A communication failure or timeout
-            // inside ProgramLogin returns 0, so it passes this check silently and the caller goes
-            // on to retry its own call.
+            // inside ProgramLogin also returns 1, so the caller does not retry on a session that
+            // is not logged in.
             if(ProgramLogin(g_data_in,out g_data_out,out g_Txterror)==1)
             {
                 throw new System.Runtime.InteropServices.COMException(g_Txterror);
@@ -143,6 +143,11 @@ namespace AppServerComInterop
         {
             g_valueA = valueA;
             g_valueB = valueB;
+            // The previous channel, if any, is released before it is replaced.
+            if (com != null)
+            {
+                ((System.ServiceModel.IClientChannel)com).Abort();
+            }
             com = new KactusDiscovery.ServiceWrapper<ServiceReference.IAppServerWcfContract>(valueA, valueB).Channel;
         }
         #endregion
@@ -185,15 +190,9 @@ namespace AppServerComInterop
             }
             catch (TimeoutException ex)
             {
-                // In this method a timeout also triggers a reconnect and a single retry.
-                // AS_DataRequest and most other calls just report it.
-                InicializaServer();
-                object lObjRetorno = com.AS_ApplyUpdates(ProviderName, Delta, MaxErrors, out ErrorCount, ref OwnerData);
-                if (lObjRetorno == null)
-                {
-                    return DBNull.Value;
-                }
-                return lObjRetorno;
+                // The server may have applied the delta already, so a timeout is reported and the
+                // updates are not sent again.
+                throw new System.Runtime.InteropServices.COMException(ex.GetType().FullName + Message);
             }
             catch (Exception ex)
             {
@@ -461,18 +460,18 @@ namespace AppServerComInterop
             }
             catch (System.ServiceModel.CommunicationException ex)
             {
-                // Communication failures and timeouts here do not throw. They return 0, set
-                // p_data_out to the boxed integer 0 and put the exception text in p_txtError, so
-                // the caller must check p_txtError as well as the return value.
+                // Communication failures and timeouts here do not throw. They return 1, the
+                // failed login code, set p_data_out to the boxed integer 0 and put the exception
+                // text in p_txtError.
                 p_data_out = 0;
                 p_txtError = ex.Message;
-                return 0;
+                return 1;
             }
             catch (TimeoutException ex)
             {
                 p_data_out = 0;
                 p_txtError = ex.Message;
-                return 0;
+                return 1;
             }
             catch (Exception ex)
             {
@@ -740,13 +739,9 @@ namespace AppServerComInterop
             }
             catch (TimeoutException ex)
             {
-                // Timeouts are retried the same way as communication errors.
-                InicializaServer();
-                object[] lObjArrTmp = (object[])pDataIN;
-                object[] p_data_out;
-                int resultado = com.EjecutarSQL(lObjArrTmp, out p_data_out, out pStError);
-                pDataOUT = p_data_out;
-                return resultado;
+                // The server may have run the statement already, so a timeout is reported and the
+                // statement is not sent again.
+                throw new System.Runtime.InteropServices.COMException(ex.GetType().FullName + "  " + Message);
             }
             catch (Exception ex)
             {

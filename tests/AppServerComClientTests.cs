@@ -66,6 +66,11 @@ namespace Tests
             Assert.Equal(1, client.ProgramLogin(new object[] { "" }, out dataOut, out error));
             Assert.Empty((object[])dataOut);
             Assert.Equal("The user is missing", error);
+
+            // A login that fails on a lost session is not reported as success.
+            RestartServer();
+            Assert.Equal(1, client.ProgramLogin(new object[] { "ana", "secret" }, out dataOut, out error));
+            Assert.NotEmpty(error);
         }
 
         [Fact]
@@ -115,6 +120,11 @@ namespace Tests
             Assert.Equal(1, client.EjecutarSQL(new object[] { "" }, out dataOut, out error));
             Assert.Empty((object[])dataOut);
             Assert.Equal("The statement is empty", error);
+
+            // A statement that times out may have run already: it is reported, not sent again.
+            Assert.Equal(0, Login("ana"));
+            RestartServer();
+            Assert.Contains(Inactivity, Assert.Throws<COMException>(() => client.EjecutarSQL(new object[] { "SELECT 1" }, out dataOut, out error)).Message);
         }
 
         [Fact]
@@ -133,6 +143,11 @@ namespace Tests
             Assert.Equal("", parameters);
 
             Assert.Contains("Applied", ((string)client.AS_GetProviderNames()).Split(','));
+
+            // A delta that times out may have been applied already: it is reported, not sent again.
+            Assert.Equal(0, Login("ana"));
+            RestartServer();
+            Assert.Contains(Inactivity, Assert.Throws<COMException>(() => client.AS_ApplyUpdates("Applied", new byte[] { 4 }, 0, out count, ref ownerData)).Message);
         }
 
         [Fact]
@@ -189,14 +204,13 @@ namespace Tests
         public void LostSession_ReconnectsAndReplaysLogin()
         {
             Assert.Equal(0, Login("ana"));
-            client.AsignaEmpresa(new object[] { "EMP01" });
+            object ownerData = "owner";
+            int count;
+            client.AS_ApplyUpdates("Reconnect", new byte[] { 7 }, 0, out count, ref ownerData);
             RestartServer();
 
-            object dataOut;
-            string error;
-            Assert.Equal(0, client.EjecutarSQL(new object[] { "SELECT 1" }, out dataOut, out error));
-            // A new session: the company is not assigned again.
-            Assert.Equal(new object[] { null, "SELECT 1" }, (object[])dataOut);
+            object parameters = "";
+            Assert.Equal(new byte[] { 7 }, client.AS_GetRecords("Reconnect", -1, out count, 0, "", ref parameters, ref ownerData));
         }
 
         [Fact]
@@ -213,9 +227,10 @@ namespace Tests
         {
             Assert.Equal(1, Login(""));
             RestartServer();
-            object dataOut;
-            string error;
-            Assert.Equal("The user is missing", Assert.Throws<COMException>(() => client.EjecutarSQL(new object[] { "SELECT 1" }, out dataOut, out error)).Message);
+            object parameters = "";
+            object ownerData = "";
+            int count;
+            Assert.Equal("The user is missing", Assert.Throws<COMException>(() => client.AS_GetRecords("Params", -1, out count, 0, "", ref parameters, ref ownerData)).Message);
         }
 
         [Fact]
