@@ -13,9 +13,9 @@ namespace AppServerComInterop
         /// <summary>
         /// Establece la conexion al AppServer.
         /// </summary>
-        /// <param name="valueA">El valor A</param>
-        /// <param name="valueB">El valor B</param>
-        void Set_Appserver(string valueA, string valueB);
+        /// <param name="host">Host del AppServer</param>
+        /// <param name="port">Puerto del AppServer</param>
+        void Set_Appserver(string host, string port);
 
         /// <summary>
         /// Login contra el AppServer.
@@ -107,9 +107,9 @@ namespace AppServerComInterop
         /// The values passed to Set_Appserver are kept so that InicializaServer can build an
         /// equivalent channel after a failure.
         /// </summary>
-        private string g_valueA;
+        private string g_host;
 
-        private string g_valueB;
+        private string g_port;
 
         #endregion
 
@@ -124,7 +124,7 @@ namespace AppServerComInterop
         {
             // The channel must be rebuilt before the login, because the login has to run on the
             // new session. The endpoint values saved by the last Set_Appserver call are reused.
-            Set_Appserver(g_valueA, g_valueB);
+            Set_Appserver(g_host, g_port);
             // Reconnection replays the last ProgramLogin input stored in g_data_in against the new
             // channel. Only a result of exactly 1 raises here. A communication failure or timeout
             // inside ProgramLogin also returns 1, so the caller does not retry on a session that
@@ -139,16 +139,16 @@ namespace AppServerComInterop
         #region "IAppServer"
 
         #region "Set_AppServer"
-        public void Set_Appserver(string valueA, string valueB)
+        public void Set_Appserver(string host, string port)
         {
-            g_valueA = valueA;
-            g_valueB = valueB;
+            g_host = host;
+            g_port = port;
             // The previous channel, if any, is released before it is replaced.
             if (com != null)
             {
                 ((System.ServiceModel.IClientChannel)com).Abort();
             }
-            com = new KactusDiscovery.ServiceWrapper<ServiceReference.IAppServerWcfContract>(valueA, valueB).Channel;
+            com = new KactusDiscovery.ServiceWrapper<ServiceReference.IAppServerWcfContract>(host, port).Channel;
         }
         #endregion
 
