@@ -175,7 +175,7 @@ namespace AppServerComInterop
                 // trigger a reconnect and retry instead of being reported.
                 throw new System.Runtime.InteropServices.COMException(ex.Message);
             }
-            catch (System.ServiceModel.CommunicationException ex)
+            catch (System.ServiceModel.CommunicationException)
             {
                 // Reconnects and retries only once. If the retry also fails, its exception leaves
                 // this catch block as it is and is not wrapped in a COMException.
@@ -246,7 +246,7 @@ namespace AppServerComInterop
             {
                 throw new System.Runtime.InteropServices.COMException(ex.Message);
             }
-            catch (System.ServiceModel.CommunicationException ex)
+            catch (System.ServiceModel.CommunicationException)
             {
                 InicializaServer();
                 // The retry sends the same lArrTmp1 array that was passed by reference to the
@@ -255,7 +255,7 @@ namespace AppServerComInterop
                 Params = "";
                 return lObjRetorno;
             }
-            catch (TimeoutException ex)
+            catch (TimeoutException)
             {
                 InicializaServer();
                 object lObjRetorno = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref lArrTmp1, ref OwnerData);
@@ -294,7 +294,7 @@ namespace AppServerComInterop
             {
                 throw new System.Runtime.InteropServices.COMException(ex.Message);
             }
-            catch (System.ServiceModel.CommunicationException ex)
+            catch (System.ServiceModel.CommunicationException)
             {
                 InicializaServer();
                 // Communication errors are retried once after a reconnect, while timeouts are not.
@@ -324,7 +324,7 @@ namespace AppServerComInterop
             {
                 throw new System.Runtime.InteropServices.COMException(ex.Message);
             }
-            catch (System.ServiceModel.CommunicationException ex)
+            catch (System.ServiceModel.CommunicationException)
             {
                 // One retry after reconnecting, for communication errors only.
                 InicializaServer();
@@ -383,7 +383,7 @@ namespace AppServerComInterop
             {
                 throw new System.Runtime.InteropServices.COMException(ex.Message);
             }
-            catch (System.ServiceModel.CommunicationException ex)
+            catch (System.ServiceModel.CommunicationException)
             {
                 // One retry after reconnecting, for communication errors only.
                 InicializaServer();
@@ -724,7 +724,7 @@ namespace AppServerComInterop
             {
                 throw new System.Runtime.InteropServices.COMException(ex.Message);
             }
-            catch (System.ServiceModel.CommunicationException ex)
+            catch (System.ServiceModel.CommunicationException)
             {
                 // One reconnect and retry, as in AS_ApplyUpdates and AS_GetRecords. A second
                 // failure propagates unwrapped.
