@@ -223,7 +223,7 @@ namespace AppServerComInterop
 
             // An existing object[] is passed through unchanged. Any other single value is wrapped,
             // so "x" is sent as {"x"}.
-            if (Params is object[] && !(Params is DBNull))
+            if (Params is object[])
             {
                 lArrTmp1 = (object[])Params;
             }
@@ -593,7 +593,7 @@ namespace AppServerComInterop
         } 
         #endregion
 
-        #region "BuscarPathProgramasArreglo"
+        #region "BuscarPathProgramaArreglo"
         /// <summary>
         /// Buscar la ruta del programa a mostrar
         /// </summary>
@@ -645,8 +645,7 @@ namespace AppServerComInterop
                 // The input must be an object[]. A wrong type is wrapped in a COMException by the
                 // last catch.
                 object[] lObjArrTmp = (object[])pDataIN;
-                int lIntError = com.GenerarRMT(lObjArrTmp);
-                return lIntError;
+                return com.GenerarRMT(lObjArrTmp);
             }
             catch (System.ServiceModel.FaultException ex)
             {
