@@ -219,25 +219,25 @@ namespace AppServerComInterop
                 Params = "";
             }
 
-            object[] lArrTmp1;
+            object[] lObjArrParams;
 
             // An existing object[] is passed through unchanged. Any other single value is wrapped,
             // so "x" is sent as {"x"}.
             if (Params is object[])
             {
-                lArrTmp1 = (object[])Params;
+                lObjArrParams = (object[])Params;
             }
             else
             {
-                lArrTmp1 = new object[1];
-                lArrTmp1[0] = Params;
+                lObjArrParams = new object[1];
+                lObjArrParams[0] = Params;
             }
 
             try
             {
-                object lObjRetorno = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref lArrTmp1, ref OwnerData);
+                object lObjRetorno = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref lObjArrParams, ref OwnerData);
                 // After the call the caller's Params is always set to "". Parameter values
-                // returned by the server in lArrTmp1 are not copied back.
+                // returned by the server in lObjArrParams are not copied back.
                 Params = "";
 
                 return lObjRetorno;
@@ -249,16 +249,16 @@ namespace AppServerComInterop
             catch (System.ServiceModel.CommunicationException)
             {
                 InicializaServer();
-                // The retry sends the same lArrTmp1 array that was passed by reference to the
+                // The retry sends the same lObjArrParams array that was passed by reference to the
                 // failed attempt.
-                object lObjRetorno = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref lArrTmp1, ref OwnerData);
+                object lObjRetorno = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref lObjArrParams, ref OwnerData);
                 Params = "";
                 return lObjRetorno;
             }
             catch (TimeoutException)
             {
                 InicializaServer();
-                object lObjRetorno = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref lArrTmp1, ref OwnerData);
+                object lObjRetorno = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref lObjArrParams, ref OwnerData);
                 Params = "";
                 return lObjRetorno;
             }
@@ -448,10 +448,10 @@ namespace AppServerComInterop
                 g_data_in = p_data_in;
                 // The input must be an object[]. The cast is inside the try, so a wrong type
                 // reaches COM as a COMException carrying only the message.
-                object[] arr = (object[])p_data_in;
-                object[] arr2;
-                int resultado = com.ProgramLogin(arr, out arr2, out p_txtError);
-                p_data_out = arr2;
+                object[] lObjArrTmpIN = (object[])p_data_in;
+                object[] lObjArrTmpOUT;
+                int resultado = com.ProgramLogin(lObjArrTmpIN, out lObjArrTmpOUT, out p_txtError);
+                p_data_out = lObjArrTmpOUT;
                 return resultado;
             }
             catch (System.ServiceModel.FaultException ex)
@@ -504,9 +504,9 @@ namespace AppServerComInterop
             }
             try
             {
-                object[] arr2;
-                int resultado = com.Generic(lObjArrTmpIN, out arr2);                
-                pDataOUT = arr2;                
+                object[] lObjArrTmpOUT;
+                int resultado = com.Generic(lObjArrTmpIN, out lObjArrTmpOUT);                
+                pDataOUT = lObjArrTmpOUT;                
                 return resultado;
             }
             catch (System.ServiceModel.FaultException ex)
@@ -609,9 +609,9 @@ namespace AppServerComInterop
                 // The cast is inside the try, so a non-array input is reported as a COMException
                 // that includes the InvalidCastException type name.
                 object[] lObjArrPrograma = (object[])pArrPrograma;
-                object[] pDataTMP;
-                com.BuscarPathProgramaArreglo(lObjArrPrograma, pStParams, pStTipUsua, pStCodUsua, out pDataTMP);
-                pDataOUT = pDataTMP;
+                object[] lObjArrTmpOUT;
+                com.BuscarPathProgramaArreglo(lObjArrPrograma, pStParams, pStTipUsua, pStCodUsua, out lObjArrTmpOUT);
+                pDataOUT = lObjArrTmpOUT;
             }
             catch (System.ServiceModel.FaultException ex)
             {
@@ -712,11 +712,11 @@ namespace AppServerComInterop
             try
             {
                 object[] lObjArrTmp = (object[])pDataIN;
-                object[] p_data_out;
+                object[] lObjArrTmpOUT;
                 // pStError comes only from the server. Every exception path either retries or
                 // throws, so no exception text is copied into it.
-                int resultado = com.EjecutarSQL(lObjArrTmp, out p_data_out, out pStError);
-                pDataOUT = p_data_out;
+                int resultado = com.EjecutarSQL(lObjArrTmp, out lObjArrTmpOUT, out pStError);
+                pDataOUT = lObjArrTmpOUT;
                 return resultado;
             }
             catch (System.ServiceModel.FaultException ex)
@@ -731,9 +731,9 @@ namespace AppServerComInterop
                 // The input is cast again because the variables declared inside the try are out of
                 // scope here.
                 object[] lObjArrTmp = (object[])pDataIN;
-                object[] p_data_out;
-                int resultado = com.EjecutarSQL(lObjArrTmp, out p_data_out, out pStError);
-                pDataOUT = p_data_out;
+                object[] lObjArrTmpOUT;
+                int resultado = com.EjecutarSQL(lObjArrTmp, out lObjArrTmpOUT, out pStError);
+                pDataOUT = lObjArrTmpOUT;
                 return resultado;
             }
             catch (TimeoutException ex)
